@@ -127,7 +127,10 @@ namespace WindowsGame2
 				// The tank stays in the list, drawn as an explosion, until the animation finishes.
 				// Only then is it removed.
 				if (Explosion.finished)
+				{
 					aa.Remove(xx);
+					tank.score++;
+				}
 			}
 			// Removing the last tank starts the next level.
 			if (aa.Count == 0)

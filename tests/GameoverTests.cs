@@ -124,5 +124,18 @@ namespace WindowsGame2.Tests
             Assert.Equal(14, OnGame(() => Enemies.Count));
             Assert.Equal(Game1.GameState.Playing, RunningGame.gameState);
         }
+
+        [Fact]
+        public void Each_destroyed_enemy_tank_adds_one_to_the_score()
+        {
+            Reset(Game1.GameState.Playing);
+            Assert.Equal(0, OnGame(() => Tank.score));
+            Shoot(OnGame(() => Enemies[0]), 4);
+            WaitUntil(() => Enemies.Count == 13);
+            Assert.Equal(1, OnGame(() => Tank.score));
+            Shoot(OnGame(() => Enemies[0]), 4);
+            WaitUntil(() => Enemies.Count == 12);
+            Assert.Equal(2, OnGame(() => Tank.score));
+        }
     }
 }
