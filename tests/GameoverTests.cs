@@ -1,4 +1,3 @@
-using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
@@ -120,7 +119,7 @@ namespace WindowsGame2.Tests
             Reset(Game1.GameState.Playing);
             foreach (Enemytank enemy in OnGame(() => Enemies.ToArray()))
                 Shoot(enemy, 4);
-            WaitUntil(() => Get<Texture2D>(Get<Level>(RunningGame, "LevelGame"), "texture").Name == "FilesImages/Levels/Terrain", 30);
+            WaitUntil(() => Get<Texture2D>(Get<Level>(RunningGame, "LevelGame"), "texture").Name == "FilesImages/Levels/Terrain");
             Assert.Equal(14, OnGame(() => Enemies.Count));
             Assert.Equal(Game1.GameState.Playing, RunningGame.gameState);
         }
