@@ -35,9 +35,9 @@ namespace WindowsGame2
 		public void DrawAnim(SpriteBatch spriteBatch, int countermax)
 		{
 			makescore = true;
-			// Frames advance along the sheet. Once X runs past the sheet width, finished is set
+			// Frames advance along the sheet. Once X reaches the sheet width, finished is set
 			// and nothing is drawn.
-			if (FrameSize.X <= sheet.Width)
+			if (FrameSize.X < sheet.Width)
 			{
 				// The counter runs from 0 to countermax, so each frame stays on screen for
 				// countermax + 1 calls.

@@ -224,8 +224,10 @@ namespace WindowsGame2
 
         public void Draw(SpriteBatch spriteBatch, GraphicsDeviceManager grp)
         {
-            // Builds the 800x30 black strip that the score and life text sit on at y 570.
-            DrawRectangle(grp);
+            // Builds, on the first draw, the 800x30 black strip that the score and life text sit on
+            // at y 570.
+            if (rect == null)
+                DrawRectangle(grp);
             spriteBatch.Draw(rect, new Vector2(0, 570), Color.Black);
             spriteBatch.DrawString(spritefont, life.ToString(), vectorintheart, Color.White);
             spriteBatch.DrawString(spritefont, "Score: " + score.ToString(), vectorscore, Color.White);

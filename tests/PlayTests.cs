@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 using static WindowsGame2.Tests.Driver;
 
@@ -18,6 +19,8 @@ namespace WindowsGame2.Tests
             Hold("d", 400);
             Vector2 right = TankAt();
             Assert.True(right.X > start.X && right.Y == start.Y);
+            // The black strip under the bar is built once, not on every draw.
+            Texture2D strip = OnGame(() => Get<Texture2D>(Tank, "rect"));
             Hold("s", 400);
             Vector2 down = TankAt();
             Assert.True(down.Y > right.Y && down.X == right.X);
@@ -34,6 +37,7 @@ namespace WindowsGame2.Tests
             OnGame(() => Tank.vectortank.X = 1);
             Hold("a", 600);
             Assert.InRange(TankAt().X, -0.2f, 1f);
+            Assert.Same(strip, OnGame(() => Get<Texture2D>(Tank, "rect")));
         }
 
         [Fact]
