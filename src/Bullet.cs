@@ -13,9 +13,9 @@ namespace WindowsGame2
 		public Vector2 vector;
 		public bool overmap;
 		Vector2 vectzero = Vector2.Zero;
-		public Bullet(float x,float y,ContentManager content,string assembly)
+		public Bullet(float x,float y,ContentManager content,string assetName)
 		{
-			texture = content.Load<Texture2D>(assembly);
+			texture = content.Load<Texture2D>(assetName);
 			vector.X = x;
 			vector.Y = y;
 		}
@@ -25,12 +25,12 @@ namespace WindowsGame2
 			spritebatch.Draw(texture, vector, Color.White);
 		}
 		/// <summary>
-		/// x = 1 moves up 0.23 per call, x = 0 moves down 0.15. Any other value leaves the bullet
-		/// in place.
+		/// direction = 1 moves up 0.23 per call, direction = 0 moves down 0.15. Any other value
+		/// leaves the bullet in place.
 		/// </summary>
-		public void UpdateMovement(GameTime gametime,int x)
+		public void UpdateMovement(GameTime gametime,int direction)
 		{
-			if(x==1)
+			if(direction==1)
 			{
 				vector.Y -= 0.23f;
 				// Upward shots are flagged only above minus viewport height plus 88, for example Y
@@ -40,7 +40,7 @@ namespace WindowsGame2
 			}
 			else
 			{
-				if (x == 0)
+				if (direction == 0)
 				{
 					vector.Y += 0.15f;
 					if (vector.Y > Game1._game1.GraphicsDevice.Viewport.Height)

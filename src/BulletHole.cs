@@ -14,17 +14,17 @@ namespace WindowsGame2
 		Rectangle rectangle;
 		int posX, posY;
 
-		public BulletHole(Texture2D newtext, int val1, int val2)
+		public BulletHole(Texture2D newtext, int x, int y)
 		{
 			texture = newtext;
-			posX = val1;
-			posY = val2;
+			posX = x;
+			posY = y;
 			// The mark is drawn stretched into a fixed 51 by 50 box at the construction position
 			// and never moves afterwards.
 			rectangle = new Rectangle(posX, posY, 51, 50);
 		}
 
-		public void Upate()
+		public void Update()
 		{
 
 		}

@@ -92,7 +92,7 @@ namespace WindowsGame2
 				}
 			}
 		}
-		public void UpdateMovement(GameTime gmt, List<Enemytank> aa, Enemytank xx, Mytank tank)
+		public void UpdateMovement(GameTime gmt, List<Enemytank> listenemies, Enemytank enemyt, Mytank tank)
 		{
 			// A new delay between 0 and 4 seconds is rolled every update. Only the value rolled
 			// when a shot fires becomes the next delay.
@@ -128,12 +128,12 @@ namespace WindowsGame2
 				// Only then is it removed.
 				if (Explosion.finished)
 				{
-					aa.Remove(xx);
+					listenemies.Remove(enemyt);
 					tank.score++;
 				}
 			}
 			// Removing the last tank starts the next level.
-			if (aa.Count == 0)
+			if (listenemies.Count == 0)
 				Game1._game1.Newlevel();
 		}
 		public void Move(GameTime game)

@@ -51,10 +51,10 @@ namespace WindowsGame2
 		public void UpdateHovermenu(GameTime gmt)
 		{
 			// The cursor position is in window coordinates, matching the fixed button boxes.
-			Point rs = new Point(Mouse.GetState().X, Mouse.GetState().Y);
+			Point cursor = new Point(Mouse.GetState().X, Mouse.GetState().Y);
 			// Hovering swaps in a larger image and enlarges the hit box, for example 362x70 at 219
 			// to 440x85 at 180. Both boxes stay centred on X = 400, so the button grows in place.
-			if (rctplay.Contains(rs))
+			if (rctplay.Contains(cursor))
 			{
 				// The textures are reloaded every update. ContentManager caches assets by name, so
 				// repeated loads return the cached texture.
@@ -69,7 +69,7 @@ namespace WindowsGame2
 				rctplay = new Rectangle(219, 200, 362, 70);
 			}
 
-			if (rctmenu.Contains(rs))
+			if (rctmenu.Contains(cursor))
 			{
 				backtomenu = Game1._game1.Content.Load<Texture2D>("FilesImages/Gameover/Hover/backtohover");
 				vgtomenu = new Vector2(110, 313);
@@ -82,7 +82,7 @@ namespace WindowsGame2
 				rctmenu = new Rectangle(161, 320, 478, 70);
 			}
 
-			if (rctexit.Contains(rs))
+			if (rctexit.Contains(cursor))
 			{
 				exit = Game1._game1.Content.Load<Texture2D>("FilesImages/Gameover/Hover/exithover");
 				vgexit = new Vector2(195, 433);
@@ -99,7 +99,7 @@ namespace WindowsGame2
 			// every update.
 			if (Mouse.GetState().LeftButton == ButtonState.Pressed)
 			{
-				if (rctplay.Contains(rs))
+				if (rctplay.Contains(cursor))
 				{
 					// Setting goingback hides the overlay in Draw.
 					goingback = true;
@@ -108,14 +108,14 @@ namespace WindowsGame2
 				}
 				else
 				{
-					if (rctmenu.Contains(rs))
+					if (rctmenu.Contains(cursor))
 					{
 						Game1._game1.gameState = Game1.GameState.StartMenu;
 						goingback = true;
 					}
 					else
 					{
-						if (rctexit.Contains(rs))
+						if (rctexit.Contains(cursor))
 						{
 							Game1._game1.Exit();
 						}

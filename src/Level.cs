@@ -23,14 +23,14 @@ namespace WindowsGame2
 		/// Levels 1 and 2 build 14 tanks. Levels 3 and 4 set no texture or flag, so Draw shows
 		/// nothing.
 		/// </summary>
-		public Level(int x)
+		public Level(int number)
 		{
 			int vect = -85;
 			int linha = 100;
 			_level = this;
 			listenemies = new List<Enemytank>();
 			position = Vector2.Zero;
-			switch(x)
+			switch(number)
 			{
 				case 1:
 					texture = Game1._game1.Content.Load<Texture2D>("FilesImages/Levels/Terrain2");
@@ -99,9 +99,9 @@ namespace WindowsGame2
 					{
 						// The bullet box is 14 by 15 and the tank box is 70 by 62, both anchored
 						// at the sprites' top-left.
-						Rectangle x = new Rectangle((int)bls.vector.X, (int)bls.vector.Y, 14, 15);
-						Rectangle y = new Rectangle((int)enemyt.vectortank.X, (int)enemyt.vectortank.Y, 70, 62);
-						if (x.Intersects(y))
+						Rectangle bulletbox = new Rectangle((int)bls.vector.X, (int)bls.vector.Y, 14, 15);
+						Rectangle tankbox = new Rectangle((int)enemyt.vectortank.X, (int)enemyt.vectortank.Y, 70, 62);
+						if (bulletbox.Intersects(tankbox))
 						{
 							enemyt.AddHit(bls);
 							bullet = bls;
@@ -122,9 +122,9 @@ namespace WindowsGame2
 			{
 				foreach (Bullet bls in enemyt.enemybullets.ToList())
 				{
-					Rectangle x = new Rectangle((int)bls.vector.X, (int)bls.vector.Y, 14, 15);
-					Rectangle y = new Rectangle((int)tk.vectortank.X, (int)tk.vectortank.Y, 70, 62);
-					if (x.Intersects(y))
+					Rectangle bulletbox = new Rectangle((int)bls.vector.X, (int)bls.vector.Y, 14, 15);
+					Rectangle tankbox = new Rectangle((int)tk.vectortank.X, (int)tk.vectortank.Y, 70, 62);
+					if (bulletbox.Intersects(tankbox))
 					{
 						tk.Addhit(bls);
 						bull = bls;

@@ -35,8 +35,8 @@ namespace WindowsGame2
         private const double TIMER = 0.5;
 
         private List<BulletHole> ListBulletHoles;
-        private int Xdir { get; set; }
-        private int Ydir { get; set; }
+        private int Xhole { get; set; }
+        private int Yhole { get; set; }
 
         public StartMenu()
         {
@@ -157,15 +157,15 @@ namespace WindowsGame2
                 if (Mouse.GetState().LeftButton == ButtonState.Pressed)
                 {
                     // The mark's top-left corner is placed 25 px left and 24 px above the cursor.
-                    Xdir = Mouse.GetState().X - 25;
-                    Ydir = Mouse.GetState().Y - 24;
+                    Xhole = Mouse.GetState().X - 25;
+                    Yhole = Mouse.GetState().Y - 24;
 
                     Game1._game1.shotsound = Game1._game1.Content.Load<SoundEffect>(@"ShotSound");
                     Game1._game1.shotinstance = Game1._game1.shotsound.CreateInstance();
                     Game1._game1.shotinstance.Volume = 0.3f;
                     Game1._game1.shotinstance.Play();
 
-                    ListBulletHoles.Add(new BulletHole(Game1._game1.Content.Load<Texture2D>(@"FilesImages/Bullethole"), Xdir, Ydir));
+                    ListBulletHoles.Add(new BulletHole(Game1._game1.Content.Load<Texture2D>(@"FilesImages/Bullethole"), Xhole, Yhole));
                     timer = TIMER;
                 }
 
