@@ -47,7 +47,6 @@ namespace WindowsGame2
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
-            var handle = Window.Handle;
             graphics.PreferredBackBufferHeight = 600;
             graphics.PreferredBackBufferWidth = 800;
             Content.RootDirectory = "Content";
@@ -223,7 +222,7 @@ namespace WindowsGame2
             if (!gameover && ispaused)
                 Pause.Draw(spriteBatch);
             // Drawn last so the cursor stays above every screen and overlay.
-            spriteBatch.Draw(CursorMenu, new Vector2(0 + Mouse.GetState().X - 15, 0 + Mouse.GetState().Y - 13), Color.White);
+            spriteBatch.Draw(CursorMenu, new Vector2(Mouse.GetState().X - 15, Mouse.GetState().Y - 13), Color.White);
             spriteBatch.End();
             base.Draw(gameTime);
         }

@@ -88,7 +88,6 @@ namespace WindowsGame2
 
 		void ShotToEnemy(List<Bullet> lstbull,GameTime gametim,Mytank tank)
 		{
-			Bullet bullet = null;
 			foreach (Enemytank enemyt in listenemies.ToList())
 			{
 				if (enemyt.canexplode == false)
@@ -104,8 +103,7 @@ namespace WindowsGame2
 						if (bulletbox.Intersects(tankbox))
 						{
 							enemyt.AddHit(bls);
-							bullet = bls;
-							lstbull.Remove(bullet);
+							lstbull.Remove(bls);
 							// This applies the damage immediately, which also moves the tank an
 							// extra step this frame.
 							enemyt.UpdateMovement(gametim, listenemies, enemyt, tank);
@@ -117,7 +115,6 @@ namespace WindowsGame2
 
 		void ShotToMyTank(Mytank tk, GameTime gmt)
 		{
-			Bullet bull = null;
 			foreach (Enemytank enemyt in listenemies.ToList())
 			{
 				foreach (Bullet bls in enemyt.enemybullets.ToList())
@@ -127,8 +124,7 @@ namespace WindowsGame2
 					if (bulletbox.Intersects(tankbox))
 					{
 						tk.Addhit(bls);
-						bull = bls;
-						enemyt.enemybullets.Remove(bull);
+						enemyt.enemybullets.Remove(bls);
 						tk.UpdateMovement(gmt);
 					}
 				}

@@ -88,9 +88,9 @@ namespace WindowsGame2
             vectorheart.Y = 600 - Heart.Height;
             spritefont = Game1._game1.Content.Load<SpriteFont>("Consolas");
             vectorintheart.X = 800 - Heart.Width - 40;
-            vectorintheart.Y = 575 - 0;
-            vectorscore.X = 0 + 5;
-            vectorscore.Y = 575 - 0;
+            vectorintheart.Y = 575;
+            vectorscore.X = 5;
+            vectorscore.Y = 575;
             texture = newtext;
             listbullet = new List<Bullet>();
             hittedme = new List<Bullet>();
@@ -231,7 +231,7 @@ namespace WindowsGame2
             spriteBatch.Draw(rect, new Vector2(0, 570), Color.Black);
             spriteBatch.DrawString(spritefont, life.ToString(), vectorintheart, Color.White);
             spriteBatch.DrawString(spritefont, "Score: " + score.ToString(), vectorscore, Color.White);
-            spriteBatch.DrawString(spritefont, "Bullettest " + listbullet.Count.ToString(), new Vector2(0 + 170,570  + 5), Color.White);
+            spriteBatch.DrawString(spritefont, "Bullettest " + listbullet.Count.ToString(), new Vector2(170, 575), Color.White);
             if (!canexplode)
             {
                 spriteBatch.Draw(Heart, vectorheart, Color.White);

@@ -33,7 +33,7 @@ namespace WindowsGame2
             background = Game1._game1.Content.Load<Texture2D>("FilesImages/Gameover/opacity");
             vgbackgr = new Vector2();
             pauselogo = Game1._game1.Content.Load<Texture2D>("FilesImages/Paused/Paused");
-            vgpause = new Vector2(0 + 205, 0 + 200);
+            vgpause = new Vector2(205, 200);
             kestate = new KeyboardState();
         }
 

@@ -30,7 +30,7 @@ namespace WindowsGame2
             backarrow = Game1._game1.Content.Load<Texture2D>("FilesImages/GoBack");
             backgroundPosition = new Vector2();
             // With an 800-wide viewport the 85x85 arrow lands at x = 400 − 380 = 20, y = 30.
-            backarrPosition = new Rectangle(Game1._game1.GraphicsDevice.Viewport.Width / 2 - 380, 0 + 30, 85, 85);
+            backarrPosition = new Rectangle(Game1._game1.GraphicsDevice.Viewport.Width / 2 - 380, 30, 85, 85);
         }
         
 
