@@ -161,8 +161,8 @@ namespace WindowsGame2
 		}
 		public void Addshot(GameTime gametime)
 		{
-			float s = (float)gametime.ElapsedGameTime.TotalSeconds;
-			timer -= s;
+			float elapsed = (float)gametime.ElapsedGameTime.TotalSeconds;
+			timer -= elapsed;
 			if (timer < 0)
 			{
 				enemybullets.Add(new Bullet(vectortank.X + 28, vectortank.Y + 85, Game1._game1.Content, "FilesImages/Tank/bulletred"));

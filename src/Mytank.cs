@@ -274,8 +274,8 @@ namespace WindowsGame2
         {
             // The timer counts down only while fire is held. It starts at 0, so the first press
             // fires at once. At 60 updates per second, 0.4 s is about 24 updates between shots.
-            float timer2 = (float)gametime.ElapsedGameTime.TotalSeconds;
-            timer -= timer2;
+            float elapsed = (float)gametime.ElapsedGameTime.TotalSeconds;
+            timer -= elapsed;
             if (timer < 0)
             {
                 // The spawn point is offset from the tank's top-left corner.

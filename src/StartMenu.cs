@@ -87,7 +87,7 @@ namespace WindowsGame2
         public void UpdateHovermenu(GameTime gametime)
         {
         #region Updatemenu
-            // The old state must be saved before the new read, or the press check above would
+            // The old state must be saved before the new read, or the press check below would
             // compare a state with itself and never see a press.
             _previousMouseState = _currentMouseState;
 
